@@ -41,6 +41,16 @@ public class IISJobsTests
         Assert.Equal(line, File.ReadAllText(log).Trim());
     }
 
+    [Theory]
+    [InlineData("SPConfig", @"C:\BPLiteInstallLog.txt", "Configuring Virtual Directory...site and port are; Gone /LM/W3SVC/1")]
+    [InlineData("ConsoleApplication1", @"C:\BPLiteInstallLog3.txt", "Removing application...args are; Gone /LM/W3SVC/1")]
+    public void ProgramKeepsLogWhenDirectoryIsMissing(string program, string log, string line)
+    {
+        File.Delete(log);
+        Assert.Throws<TargetInvocationException>(() => Assembly.Load(program).EntryPoint.Invoke(null, new object[] { new[] { "/site=Gone", "/port=/LM/W3SVC/1" } }));
+        Assert.Equal(line, File.ReadAllText(log).Trim());
+    }
+
     [Fact]
     public void InstallSetsAuthenticationThenRemovesRegistration()
     {

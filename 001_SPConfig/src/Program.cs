@@ -27,6 +27,7 @@ namespace SPConfig {
 
 
             } catch (Exception e) {
+                sw.Close();
                 throw e;
             }
             

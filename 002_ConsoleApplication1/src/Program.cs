@@ -15,9 +15,14 @@ namespace ConsoleApplication1
             p = p.Replace("/LM","");
 			
 			string path = "IIS://" + System.Environment.MachineName + p + "/ROOT/" + r;
+			try {
 			DirectoryEntry searchEntry = new DirectoryEntry(path);
 			        searchEntry.Invoke("AppDelete", new object[0]);
 			        searchEntry.CommitChanges();
+			} catch {
+				s.Close();
+				throw;
+			}
 			s.Flush();
 			s.Close();
 			}

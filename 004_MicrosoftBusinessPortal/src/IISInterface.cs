@@ -29,6 +29,8 @@ namespace Microsoft.BusinessPortal
 				// The log file is overwritten on every run and holds only the latest install
 				// attempt.
 				System.IO.StreamWriter sw = new System.IO.StreamWriter(@"C:\BPLiteInstallLog.txt");
+				DirectoryEntry deVDir;
+				deVDir = null;
 				try
 				{
 					string strTargetPath;
@@ -37,8 +39,6 @@ namespace Microsoft.BusinessPortal
 					// Get the virtual directory entry
 					strTargetPath = "IIS://" + System.Environment.MachineName + strPort + "/ROOT/" + strVDir;
 
-					DirectoryEntry deVDir;
-					deVDir = null;
 					sw.WriteLine("Getting virtual directory for path " + strTargetPath);
 					deVDir = GetIISDirectoryEntry(strTargetPath);
 					if (deVDir == null)
@@ -68,6 +68,8 @@ namespace Microsoft.BusinessPortal
 				}
 				catch (Exception e)
 				{
+					if (deVDir != null)
+						deVDir.Close();
 					sw.Flush();
 					sw.Close();
 					throw new Exception("Unable to set authentication methods for directory " + strVDir + "  Error is: " + e.Message);
@@ -76,6 +78,8 @@ namespace Microsoft.BusinessPortal
 			public void RemoveApp (string strVDir, string strPort)
 			{
 				System.IO.StreamWriter sw = new System.IO.StreamWriter(@"C:\BPLiteInstallLog2.txt");
+				DirectoryEntry deVDir;
+				deVDir = null;
 				try
 				{
 					string strTargetPath;
@@ -83,8 +87,6 @@ namespace Microsoft.BusinessPortal
 
 					strTargetPath = "IIS://" + System.Environment.MachineName + strPort + "/ROOT/" + strVDir;
 
-					DirectoryEntry deVDir;
-					deVDir = null;
 					sw.WriteLine("Getting virtual directory for path " + strTargetPath);
 					deVDir = GetIISDirectoryEntry(strTargetPath);
 					
@@ -107,6 +109,8 @@ namespace Microsoft.BusinessPortal
 				}
 				catch (Exception e)
 				{
+					if (deVDir != null)
+						deVDir.Close();
 					sw.Flush();
 					sw.Close();
 					throw new Exception("Unable to set authentication methods for directory " + strVDir + "  Error is: " + e.Message);
