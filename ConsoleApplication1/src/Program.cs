@@ -10,15 +10,15 @@ namespace ConsoleApplication1
         {
             StreamWriter s = new StreamWriter("C:\\BPLiteInstallLog3.txt");
             s.WriteLine("Removing application...args are; " + args[0].Substring(6) + " " + args[1].Substring(6));
-            string p = (args[1].Substring(6));
-            string r = (args[0].Substring(6));
-            p = p.Replace("/LM","");
+            string port = args[1].Substring(6);
+            string site = args[0].Substring(6);
+            port = port.Replace("/LM","");
 			
-			string path = "IIS://" + System.Environment.MachineName + p + "/ROOT/" + r;
+			string path = "IIS://" + System.Environment.MachineName + port + "/ROOT/" + site;
 			try {
-			DirectoryEntry searchEntry = new DirectoryEntry(path);
-			        searchEntry.Invoke("AppDelete", new object[0]);
-			        searchEntry.CommitChanges();
+			DirectoryEntry vDir = new DirectoryEntry(path);
+			        vDir.Invoke("AppDelete", new object[0]);
+			        vDir.CommitChanges();
 			} catch {
 				s.Close();
 				throw;

@@ -20,10 +20,10 @@ namespace SPConfig {
 
                 String path = "IIS://" + Environment.MachineName + port + "/ROOT/" + site;
 
-                DirectoryEntry NewSite = new DirectoryEntry(path);
+                DirectoryEntry vDir = new DirectoryEntry(path);
                 
-                NewSite.Invoke("AppDelete", new object[0]);
-                NewSite.CommitChanges();
+                vDir.Invoke("AppDelete", new object[0]);
+                vDir.CommitChanges();
 
 
             } catch (Exception e) {
