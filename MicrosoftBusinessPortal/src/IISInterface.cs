@@ -50,9 +50,9 @@ namespace Microsoft.BusinessPortal
 					sw.WriteLine("Virtual Directory found.  Name is " + deVDir.Name);	
 					
 					// (BP Lite) Set the authentication properties of this directory
-					deVDir.Properties["AuthAnonymous"][0]=(object)bAnonymous;
-					deVDir.Properties["AuthBasic"][0]=(object)bBasic;
-					deVDir.Properties["AuthNTLM"][0]=(object)bNTLM;
+					deVDir.Properties["AuthAnonymous"][0]=bAnonymous;
+					deVDir.Properties["AuthBasic"][0]=bBasic;
+					deVDir.Properties["AuthNTLM"][0]=bNTLM;
 					
 					deVDir.CommitChanges();
 
@@ -123,8 +123,7 @@ namespace Microsoft.BusinessPortal
 		{
 			try
 			{
-				DirectoryEntry deIISObject = new DirectoryEntry(strFullObjectPath);
-				return deIISObject;
+				return new DirectoryEntry(strFullObjectPath);
 			}
 			catch (Exception e)
 			{
